@@ -56,7 +56,7 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type)
         {
-            return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components).FirstOrDefault(type.IsInstanceOfType);
+            return FindObjectsOfType<Component>().FirstOrDefault(type.IsInstanceOfType);
         }
 
         public static T[] FindObjectsOfType<T>() where T : Component
@@ -208,8 +208,7 @@ namespace UnityEngine
             Time.deltaTime = Time.step * Time.timeScale;
             Time.time += Time.deltaTime;
             Input.NextFrame();
-            List<MonoBehaviour> scripts = GameObject.all.Where(g => g.activeInHierarchy)
-                .SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+            MonoBehaviour[] scripts = Object.FindObjectsOfType<MonoBehaviour>();
             foreach (MonoBehaviour script in scripts.Where(s => !s.started))
             {
                 script.started = true;
