@@ -235,10 +235,11 @@ public class ZenvirixCMS : MonoBehaviour
 		switch (message)
 		{
 			case "Ready":
-			// A "Ready" for interstitial 3 shows the start interstitial immediately.
-			if (ID == "3")
+			// A "Ready" for interstitial 3 shows the start interstitial, once after the application starts.
+			if (ID == "3" && !startInterstitialShown)
 			{
 				ShowStartInterstitial(3);	
+				startInterstitialShown = true;
 			}
 			Debug.Log("Interstitial sa ID-jem: " + ID + " je dostupan");
 			break;

@@ -371,6 +371,7 @@ public class JobTests
         cms.SendMessage("OnCMSReady", "true");
         cms.SendMessage("BannerStatus", "Ready");
         cms.SendMessage("InterstitialStatus", "Ready#3");
+        cms.SendMessage("InterstitialStatus", "Ready#3");
         cms.SendMessage("StickeeStatus", "Ready#4");
         cms.SendMessage("VideoRewardStatus", "Ready#5");
         cms.SendMessage("ADstatus", "NotReady#2");
