@@ -23,7 +23,7 @@ public class HeadBumpScript : MonoBehaviour {
             // The Animator is expected on the player's first child.
             player.transform.GetChild(0).gameObject.GetComponent<Animator>().SetTrigger("Hit");
             headBumpParticle.GetComponent<ParticleSystem>().Play();
-            player.gameObject.GetComponent<PlayerControls>().headBumped = true;
+            player.GetComponent<PlayerControls>().headBumped = true;
 
             if (PlayerPrefs.GetInt("Sound") == 1)
                 SoundManager.headHit.Play();
