@@ -41,13 +41,13 @@ public class JobTests
     public void SplashShowsTheBarAfterTheDelayThenLoadsMainMenu()
     {
         Load("Splash");
-        DontDestroyOnLoad loader = (DontDestroyOnLoad)Object.FindObjectOfType(typeof(DontDestroyOnLoad));
+        DontDestroyOnLoad loader = Find("Loader").GetComponent<DontDestroyOnLoad>();
         Assert.False(loader.loadingBar.activeSelf || loader.loadingPanel.activeSelf);
-        RunUntil(3.1f);
+        RunUntil(loader.delay + 0.1f);
         Assert.True(loader.loadingBar.activeSelf && loader.loadingPanel.activeSelf);
         Assert.InRange(loader.loadingBar.GetComponent<Image>().fillAmount, 0.01f, 0.99f);
         Assert.Equal("Splash", SceneManager.loadedScene);
-        RunUntil(6.1f);
+        RunUntil(2 * loader.delay + 0.1f);
         Assert.Equal("MainMenu", SceneManager.loadedScene);
     }
 
