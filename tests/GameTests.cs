@@ -8,9 +8,9 @@ using Xunit;
 
 // The engine's state is static: each test starts from a fresh engine and empty PlayerPrefs, and
 // plays the example's scenes through the stand-in's frames, keys, clicks and messages.
-public class JobTests
+public class GameTests
 {
-    public JobTests()
+    public GameTests()
     {
         Engine.Reset();
         Scenes.Register();
